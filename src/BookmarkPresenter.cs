@@ -14,7 +14,6 @@ namespace LANNOLOR.Amelia.Tools.BookmarkUI
     using LANNOLOR.Amelia.Tools.BookmarkUI.Properties;
 
     using Microsoft.Practices.CompositeUI.SmartParts;
-    using Microsoft.Practices.CompositeUI.UIElements;
 
     /// <summary>
     /// Maps list actions onto the bookmark table and the map's extent service. Bookmark names are
