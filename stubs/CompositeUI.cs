@@ -12,8 +12,8 @@ namespace Microsoft.Practices.CompositeUI
 
     public class WorkItem
     {
-        private readonly Dictionary<string, List<KeyValuePair<object, MethodInfo>>> subscribers =
-            new Dictionary<string, List<KeyValuePair<object, MethodInfo>>>();
+        private readonly List<KeyValuePair<string, Action<object, EventArgs>>> subscribers =
+            new List<KeyValuePair<string, Action<object, EventArgs>>>();
 
         public ServiceCollection Services { get; } = new ServiceCollection();
 
@@ -32,12 +32,11 @@ namespace Microsoft.Practices.CompositeUI
         /// <summary>Calls the subscribers of a topic, as CAB's EventTopics[topic].Fire does.</summary>
         public void Fire(string topic, object sender, EventArgs e)
         {
-            List<KeyValuePair<object, MethodInfo>> list;
-            if (!this.subscribers.TryGetValue(topic, out list))
-                return;
-
-            foreach (KeyValuePair<object, MethodInfo> subscriber in list)
-                subscriber.Value.Invoke(subscriber.Key, new object[] { sender, e });
+            foreach (KeyValuePair<string, Action<object, EventArgs>> subscriber in this.subscribers)
+            {
+                if (subscriber.Key == topic)
+                    subscriber.Value(sender, e);
+            }
         }
 
         // A [CreateNew] dependency is built whole, work item included, before it is assigned.
@@ -56,9 +55,8 @@ namespace Microsoft.Practices.CompositeUI
             {
                 foreach (EventSubscriptionAttribute subscription in method.GetCustomAttributes(typeof(EventSubscriptionAttribute), true))
                 {
-                    if (!this.subscribers.ContainsKey(subscription.Topic))
-                        this.subscribers[subscription.Topic] = new List<KeyValuePair<object, MethodInfo>>();
-                    this.subscribers[subscription.Topic].Add(new KeyValuePair<object, MethodInfo>(item, method));
+                    this.subscribers.Add(new KeyValuePair<string, Action<object, EventArgs>>(
+                        subscription.Topic, (sender, e) => method.Invoke(item, new object[] { sender, e })));
                 }
             }
 
