@@ -104,6 +104,7 @@ namespace LANNOLOR.Amelia.Tools.BookmarkUI
             // The list is filled before the presenter is told the view is ready.
             this.UpdateBookmarkList(this, null);
             this._presenter.OnViewReady();
+            base.OnLoad(e);
         }
 
         private void SimpleButtonZoomTo_Click(object sender, System.EventArgs e)

@@ -29,6 +29,7 @@ namespace LANNOLOR.Amelia.Tools.BookmarkUI.Tests
         private readonly MapExtentBox map = new MapExtentBox { Text = "10 20 30 40" };
         private readonly Form window = new Form();
         private readonly BookmarkForm form;
+        private bool loaded;
 
         public BookmarkToolTests()
         {
@@ -36,6 +37,7 @@ namespace LANNOLOR.Amelia.Tools.BookmarkUI.Tests
             this.workItem.Services.Add<IDataTableContainer>(new DataTableContainer { { "m_Bookmark", this.table } });
             this.workItem.Services.Add<IMapBookmarkManager>(this.map);
             this.form = this.workItem.AddNew<BookmarkForm>();
+            this.form.Load += (sender, e) => this.loaded = true;
             this.window.Controls.Add(this.form);
             this.window.Show();
         }
@@ -65,6 +67,7 @@ namespace LANNOLOR.Amelia.Tools.BookmarkUI.Tests
             Assert.Equal(new[] { "Add", "Remove", "Zoom to", "Remove All", "Pan to" },
                 new[] { "Add", "Remove", "ZoomTo", "RemoveAll", "PanTo" }.Select(name => this.Button(name).Text));
             Assert.Equal(new[] { "Bookmark 1" }, this.Names);
+            Assert.True(this.loaded);
 
             string[] targetActions = { "ZoomTo", "PanTo", "Remove" };
             Assert.All(targetActions, name => Assert.False(this.Button(name).Enabled));
