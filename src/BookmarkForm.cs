@@ -182,10 +182,10 @@ namespace LANNOLOR.Amelia.Tools.BookmarkUI
         {
             // True while any item is selected. It enables the three actions that need a target;
             // Add and Remove All stay enabled.
-            bool flag = this.listView1.SelectedItems.Count > 0;
-            this.simpleButtonZoomTo.Enabled = flag;
-            this.simpleButtonPanTo.Enabled = flag;
-            this.simpleButtonRemove.Enabled = flag;
+            bool itemSelected = this.listView1.SelectedItems.Count > 0;
+            this.simpleButtonZoomTo.Enabled = itemSelected;
+            this.simpleButtonPanTo.Enabled = itemSelected;
+            this.simpleButtonRemove.Enabled = itemSelected;
         }
 
         protected override void Dispose(bool disposing)
