@@ -67,8 +67,7 @@ namespace LANNOLOR.Amelia.Tools.BookmarkUI
         public void ClearAll()
         {
             // Names are gathered once, then deleted one by one. An empty table deletes nothing.
-            List<string> list = this._bookmarkTable.GetBookmarkList();
-            foreach (string muid in list)
+            foreach (string muid in this._bookmarkTable.GetBookmarkList())
             {
                 this._bookmarkTable.DeleteBookmark(muid);
             }
